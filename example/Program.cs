@@ -18,10 +18,7 @@ while (!Engine.Quit && (line = Console.ReadLine()) != null)
     var words = line.Split('.');
     if (line.StartsWith("wait ") && float.TryParse(line.Substring(5), NumberStyles.Float, CultureInfo.InvariantCulture, out var seconds))
     {
-        for (var i = 0; i < Math.Round(seconds / Engine.Step); i++)
-        {
-            Engine.Frame();
-        }
+        Engine.Play(seconds);
     }
     else if (Enum.TryParse(line, out KeyCode key) && key.ToString() == line)
     {

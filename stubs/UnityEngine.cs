@@ -71,6 +71,17 @@ namespace UnityEngine
             }
         }
 
+        /// <summary>
+        /// Plays the frames of that many seconds.
+        /// </summary>
+        public static void Play(float seconds)
+        {
+            for (var i = 0; i < Math.Round(seconds / Step); i++)
+            {
+                Frame();
+            }
+        }
+
         internal static void Run(IEnumerator routine)
         {
             if (routine.MoveNext())

@@ -32,14 +32,6 @@ public class JobTests
         Engine.Frame();
     }
 
-    static void Wait(float seconds)
-    {
-        for (var i = 0; i < Math.Round(seconds / Engine.Step); i++)
-        {
-            Engine.Frame();
-        }
-    }
-
     static T Script<T>() => Engine.Objects[0].components.OfType<T>().First();
 
     static void Press<T>(string button) => typeof(T).GetMethod(button).Invoke(Script<T>(), null);
@@ -222,11 +214,11 @@ public class JobTests
                 Engine.Frame();
                 Assert.True(bar.enabled);
                 Assert.Equal(stage, bar.stageno);
-                Wait(1);
+                Engine.Play(1);
                 var percent = Script<LevelSelect>().progbar.value.ToString("0%");
                 Engine.Frame();
                 Assert.Equal(percent, Script<LevelSelect>().sliderText.text);
-                Wait(Scenes.LoadingTime);
+                Engine.Play(Scenes.LoadingTime);
                 Assert.Equal(stage + 1, Application.loadedLevel);
             }
         }
@@ -237,15 +229,15 @@ public class JobTests
     {
         Start();
         Engine.Load(3);
-        Wait(0.1f);
+        Engine.Play(0.1f);
         Assert.Equal(0, Lines("[ad]"));
-        Wait(1);
+        Engine.Play(1);
         Assert.Equal(1, Lines("[ad] AdMob native"));
         Assert.Equal(1, Lines("[ad]"));
-        Wait(1);
+        Engine.Play(1);
         Assert.Equal(2, Lines("[ad]"));
         Assert.Equal("52%", Script<NextLoadingBar>().percent.text);
-        Wait(Scenes.LoadingTime);
+        Engine.Play(Scenes.LoadingTime);
         Assert.Equal(2, Lines("[ad]"));
         Assert.Equal(0, Application.loadedLevel);
         Assert.True(Shown("NightPanal"));
