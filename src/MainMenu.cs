@@ -36,7 +36,14 @@ public class MainMenu : MonoBehaviour
         SoundOn.SetActive(false);
 		
 		ali = PlayerPrefs.GetInt("Ali");
-        SoundValue = PlayerPrefs.GetInt("SoundValue");
+        SoundValue = PlayerPrefs.GetInt("SoundValue", 1);
+        // A saved 0 means the player muted the sound: keep it muted and show the unmute button.
+        AudioListener.volume = SoundValue;
+        if (SoundValue == 0)
+        {
+            SoundOff.SetActive(false);
+            SoundOn.SetActive(true);
+        }
 
 		// Find looks these objects up by name, replacing whatever was set in the Inspector. Both
 		// must be active in the scene when this runs, or the later SetActive calls fail.
@@ -115,7 +122,7 @@ public class MainMenu : MonoBehaviour
 
 	/// <summary>
 	/// The click sound is started before the volume drops to 0, so it may be cut off. "SoundValue"
-	/// is saved here, but this class only reads it in Start and never applies it.
+	/// is saved here and applied again in Start.
 	/// </summary>
 	public void OnSoundOff()
 	{

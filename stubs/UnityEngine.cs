@@ -286,9 +286,9 @@ namespace UnityEngine
             return Read().ContainsKey(key);
         }
 
-        public static int GetInt(string key)
+        public static int GetInt(string key, int defaultValue = 0)
         {
-            return Read().TryGetValue(key, out var value) && int.TryParse(value, out var number) ? number : 0;
+            return Read().TryGetValue(key, out var value) && int.TryParse(value, out var number) ? number : defaultValue;
         }
 
         public static void SetInt(string key, int value)
