@@ -101,7 +101,7 @@ public class LevelSelect : MonoBehaviour
     {
         // The time scale is reset because it may have been left at a different value when
         // returning from play.
-        Time.timeScale = 01f;
+        Time.timeScale = 1f;
         loadingscreenbg.SetActive(true);
         progbar.gameObject.SetActive(true);
         sliderText.gameObject.SetActive(true);
@@ -121,7 +121,7 @@ public class LevelSelect : MonoBehaviour
     /// </summary>
     IEnumerator my_play_game_Night()
     {
-        Time.timeScale = 01f;
+        Time.timeScale = 1f;
         loadingscreenbg.SetActive(true);
         progbar.gameObject.SetActive(true);
         sliderText.gameObject.SetActive(true);
