@@ -46,8 +46,7 @@ public class NextLoadingBar : MonoBehaviour
                 ads_1 = true;
                 // Random.Range with integer bounds excludes the upper bound, so the result is 0, 1
                 // or 2.
-                int a = Random.Range(0, 3);
-                if(a==0)
+                if(Random.Range(0, 3) == 0)
                 {
                     AdsManager.Instance.ShowAppLovinInterstitial();
                 }
