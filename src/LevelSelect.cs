@@ -34,11 +34,11 @@ public class LevelSelect : MonoBehaviour
         source = GetComponent<AudioSource>();
         // Every mode seeds its unlock key before it is read, so a fresh install starts with only
         // level 1 open in each mode.
-        initlizePlayerPrafrance();
+        initializePlayerPreference();
         LockOrUnlockCheck();
-        initlizePlayerPrafrance_Night();
+        initializePlayerPreference_Night();
         LockOrUnlockCheck_Night();
-        initlizePlayerPrafrance_Rain();
+        initializePlayerPreference_Rain();
         LockOrUnlockCheck_Rain();
 
         // A "levelNext" value of 2, 3 or 4 reopens the day, night or rain level list directly
@@ -513,7 +513,7 @@ public class LevelSelect : MonoBehaviour
         btn_back_stage.SetActive(true);
     }
 
-    void initlizePlayerPrafrance()
+    void initializePlayerPreference()
     {
         // HasKey is checked so that saved progress is never reset to 1 on later starts.
         if (!PlayerPrefs.HasKey("un_lock"))
@@ -567,7 +567,7 @@ public class LevelSelect : MonoBehaviour
         }
     }
 
-    void initlizePlayerPrafrance_Night()
+    void initializePlayerPreference_Night()
     {
         if (!PlayerPrefs.HasKey("un_lock_Night"))
         {
@@ -620,7 +620,7 @@ public class LevelSelect : MonoBehaviour
 
     //Rain
 
-    void initlizePlayerPrafrance_Rain()
+    void initializePlayerPreference_Rain()
     {
         if (!PlayerPrefs.HasKey("un_lock_Rain"))
         {
