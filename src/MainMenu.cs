@@ -19,7 +19,7 @@ public class MainMenu : MonoBehaviour
     public int Check;
 	private bool exit,Map,Back;
 	public float TimeLeft;
-	private bool LevelMap,Me,H;
+	private bool LevelMap,Me,Help;
 	int CompleteValue;
 	int ali;
 	int SoundValue;
@@ -116,7 +116,7 @@ public class MainMenu : MonoBehaviour
 	public void OnHelp()
 	{
 		
-			H=true;
+			Help=true;
 
 	}
 
